@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class Monster1 : MonsterScript {
+    public Monster1() {
+        
+    }
+
+    /// <summary>
+    /// Walks only on free cells with no bomb.
+    /// </summary>
+    public override bool CheckCell(BlockScript block) {
+        if(block.Id == GameController.Instance.FreeId && !block.IsBom) {
+            Move(block.transform.position);
+            return true;
+        }
+        return false;
+    }
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MonsterDieEffect : MonoBehaviour {
+
+    public MonsterDieEffect() {
+	}
+	
+	/// <summary>
+	/// Returns the effect object to the pool instead of destroying it.
+	/// </summary>
+	public void RemoveEffect() {
+        this.gameObject.Recycle();
+	}
+
+}
