@@ -1,0 +1,6 @@
+public static partial class Scenes
+{
+    static void Level() { }
+    static void GamePlay1() { }
+    static void Popup1() { }
+}
