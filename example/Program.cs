@@ -28,11 +28,13 @@ public static class Program
         switch (w[0])
         {
             case "click":
-                Button button = Engine.SceneObjects().Where(g => g.name == w[1] && g.activeInHierarchy)
-                    .Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null && b.enabled);
-                if (button == null) Console.WriteLine("No active button " + w[1]);
-                else button.onClick.Invoke();
-                Engine.Step();
+                Engine.Step(() =>
+                {
+                    Button button = Engine.SceneObjects().Where(g => g.name == w[1] && g.activeInHierarchy)
+                        .Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null && b.enabled);
+                    if (button == null) Console.WriteLine("No active button " + w[1]);
+                    else button.onClick.Invoke();
+                });
                 break;
             case "key":
                 var key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);

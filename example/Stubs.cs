@@ -2,5 +2,4 @@ public static partial class Scenes
 {
     static void Level() { }
     static void GamePlay1() { }
-    static void Popup1() { }
 }

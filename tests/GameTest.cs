@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +14,33 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     static bool registered;
+    public const string Server = "http://127.0.0.1:8765";
+
+    /// <summary>The local web server that stands in for the two remote servers, started as the
+    /// README starts it unless it is already up.</summary>
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("WWW_HOST", Server);
+        try
+        {
+            new TcpClient("127.0.0.1", 8765).Dispose();
+            return;
+        }
+        catch (SocketException) { }
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "Game.csproj"))) root = Path.GetDirectoryName(root);
+        Process server = Process.Start("python3", "-m http.server 8765 --bind 127.0.0.1 -d " + Path.Combine(root, "stubs", "server"));
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+        for (int i = 0; i < 50; i++)
+        {
+            try
+            {
+                new TcpClient("127.0.0.1", 8765).Dispose();
+                return;
+            }
+            catch (SocketException) { System.Threading.Thread.Sleep(100); }
+        }
+    }
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 

@@ -61,7 +61,7 @@ namespace DG.Tweening
             if (x < 1) return;
             if (loops < 0 || ++loopsDone < loops)
             {
-                elapsed = 0;
+                elapsed -= duration;
                 return;
             }
             running.Remove(this);
