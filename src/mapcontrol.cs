@@ -70,7 +70,7 @@ public class mapcontrol : MonoBehaviour {
         }
         if (Input.GetMouseButtonUp(0))
         {
-            Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+            Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
             // On release, shifts by -1 when the press x is greater than the release x, otherwise
             // by +1, so a plain click also shifts.
             if (vDefault.x > mousePos.x)

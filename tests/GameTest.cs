@@ -46,7 +46,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("PLAYER_PREFS", Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt"));
+        Environment.SetEnvironmentVariable("PLAYER_PREFS", Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".txt"));
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
         Time.timeScale = 1;
