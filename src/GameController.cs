@@ -559,7 +559,7 @@ public class GameController : MonoBehaviour {
             Destroy(coll.gameObject);
             print("Monster" + coll.name);
             CongDiem(20, coll.transform.position);
-            MonsterDieEffect.Spawn(this.transform.position);
+            MonsterDieEffect.Spawn(coll.transform.position);
             coll.GetComponent<MonsterScript>();
             _curNumMonster++;
             UpdateNumMonster();
