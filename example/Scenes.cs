@@ -47,8 +47,7 @@ public static partial class Scenes
 
     static Button ButtonFor(string name, Transform parent, UnityAction onClick)
     {
-        Picture(name, parent, name);
-        Button button = parent.Find(name).gameObject.AddComponent<Button>();
+        Button button = Picture(name, parent, name).gameObject.AddComponent<Button>();
         if (onClick != null) button.onClick.AddListener(onClick);
         return button;
     }

@@ -21,26 +21,27 @@ public abstract class GameTest : IDisposable
     static GameTest()
     {
         Environment.SetEnvironmentVariable("WWW_HOST", Server);
-        try
-        {
-            new TcpClient("127.0.0.1", 8765).Dispose();
-            return;
-        }
-        catch (SocketException) { }
+        if (ServerUp()) return;
         string root = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "Game.csproj"))) root = Path.GetDirectoryName(root);
         Process server = Process.Start("python3", "-m http.server 8765 --bind 127.0.0.1 -d " + Path.Combine(root, "stubs", "server"));
         AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < 50 && !ServerUp(); i++) System.Threading.Thread.Sleep(100);
+    }
+
+    static bool ServerUp()
+    {
+        try
         {
-            try
-            {
-                new TcpClient("127.0.0.1", 8765).Dispose();
-                return;
-            }
-            catch (SocketException) { System.Threading.Thread.Sleep(100); }
+            new TcpClient("127.0.0.1", 8765).Dispose();
+            return true;
+        }
+        catch (SocketException)
+        {
+            return false;
         }
     }
+
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 

@@ -140,7 +140,7 @@ namespace UnityEngine
             Values.Remove(key);
             Save();
         }
-        /// <summary>Forgets every key and reads the file again on next use.</summary>
+        /// <summary>Forgets every key, in memory and in the file.</summary>
         public static void DeleteAll()
         {
             _values = new Dictionary<string, object>();
