@@ -9,7 +9,7 @@ public static partial class Scenes
     /// child 0 is its Number text. PageLevelScript names the level items "0" to "19".</summary>
     static void Level()
     {
-        MainCamera();
+        Camera camera = MainCamera();
         Sound();
         Transform canvas = Obj("Canvas").transform;
 
@@ -55,7 +55,9 @@ public static partial class Scenes
             carousel.LsMap.Add(item.gameObject);
         }
 
-        page.ScrollRec = Obj("ScrollRec", page.LevelPage.transform).transform;
+        PagedScroll scroll = Obj<PagedScroll>("ScrollRec", page.LevelPage.transform);
+        scroll.Width = 2 * camera.orthographicSize * camera.aspect;
+        page.ScrollRec = scroll.transform;
         for (int p = 0; p < 2; p++)
         {
             Transform levels = Obj("Page" + (p + 1), page.ScrollRec).transform;
@@ -67,6 +69,7 @@ public static partial class Scenes
                 level.Stars = new List<Image>();
                 for (int s = 1; s <= 3; s++) level.Stars.Add(Picture("Star" + s, level.transform, "StarOff"));
             }
+            levels.position = new Vector3(p * scroll.Width, 0);
         }
         page.DotContain = Obj("DotContain", page.LevelPage.transform).transform;
         DotItem dot = Obj<DotItem>("Dot");
@@ -75,5 +78,26 @@ public static partial class Scenes
         page.DotPrefab = Engine.Prefab(dot.gameObject);
 
         ButtonFor("Back", canvas, page.ButtonBackClick);
+    }
+}
+
+/// <summary>The level page's paged horizontal scroll view, one child a page, each a screen wide: a
+/// mouse press and release turns to the next page when the press x is greater than the release x,
+/// else to the previous one, and lights that page's dot.</summary>
+public class PagedScroll : MonoBehaviour
+{
+    public float Width;
+    int page;
+    float pressX;
+
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0)) pressX = Input.mousePosition.x;
+        if (!Input.GetMouseButtonUp(0)) return;
+        int next = page + (pressX > Input.mousePosition.x ? 1 : -1);
+        if (next < 0 || next >= transform.childCount) return;
+        page = next;
+        transform.position = new Vector3(-page * Width, 0);
+        PageLevelScript.Instance.SetDot(page);
     }
 }

@@ -77,7 +77,8 @@ public static class Program
         }
     }
 
-    /// <summary>The scene's name, then every active Text and TextMesh and every active Image.</summary>
+    /// <summary>The scene's name, then every active Text and TextMesh and every active Image with its
+    /// world position.</summary>
     static void Show()
     {
         Console.WriteLine("Scene " + Engine.SceneName);
@@ -88,7 +89,9 @@ public static class Program
             TextMesh mesh = go.GetComponent<TextMesh>();
             if (mesh != null) Console.WriteLine("TextMesh " + go.name + ": " + mesh.text);
             Image image = go.GetComponent<Image>();
-            if (image != null && image.enabled) Console.WriteLine("Image " + go.name + ": " + (image.sprite == null ? "none" : image.sprite.name));
+            if (image != null && image.enabled)
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Image {0}: {1} ({2:0.00}, {3:0.00})", go.name,
+                    image.sprite == null ? "none" : image.sprite.name, go.transform.position.x, go.transform.position.y));
         }
     }
 }

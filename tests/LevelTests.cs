@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +11,8 @@ public class LevelTests : GameTest
 {
     static string Lines(params string[] lines) { return string.Join(Environment.NewLine, lines); }
 
+    string PrintedWithoutPositions { get { return Regex.Replace(Printed, @" \(-?\d+\.\d\d, -?\d+\.\d\d\)", ""); } }
+
     [Fact]
     public void MapsOpenUpToMaxMapPlayedAndShowTheirLevelsStarsAndLocks()
     {
@@ -18,13 +21,13 @@ public class LevelTests : GameTest
         PlayerPrefs.SetString("Map1", "2,0,-1");
         Open("Level");
         Type("click Map3", "show");
-        Assert.Contains(Lines("Image Map2: Map2On", "Image Open: MapOpen", "Image Map3: Map3Off", "Image Map4: Map4Off"), Printed);
+        Assert.Contains(Lines("Image Map2: Map2On", "Image Open: MapOpen", "Image Map3: Map3Off", "Image Map4: Map4Off"), PrintedWithoutPositions);
         Assert.DoesNotContain("Text Number", Printed);
 
         Type("click Map2", "show");
         Assert.Contains(Lines("Image 0: LevelOn2", "Text Number: 01", "Image Star1: StarOn", "Image Star2: StarOn", "Image Star3: StarOff",
             "Image 1: LevelOn2", "Text Number: 02", "Image Star1: StarOff", "Image Star2: StarOff", "Image Star3: StarOff",
-            "Image 2: LevelOff2", "Image 3: LevelOff2"), Printed);
+            "Image 2: LevelOff2", "Image 3: LevelOff2"), PrintedWithoutPositions);
     }
 
     [Fact]
@@ -61,14 +64,15 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void SetDotLightsOnlyTheNewPageDot()
+    public void SwipesTurnTheLevelPagesWithinThePagesAndLightTheirDot()
     {
         Open("Level");
-        Type("click Map1", "show");
-        PageLevelScript.Instance.SetDot(1);
-        Type("show");
-        Assert.Equal(new[] { "DotOn", "DotOff", "DotOff", "DotOn" },
-            Printed.Split(Environment.NewLine).Where(l => l.StartsWith("Image Dot")).Select(l => l.Split(' ').Last()));
+        Type("click Map1", "swipe 900 300", "swipe 900 300", "show");
+        Assert.Contains("Image 0: LevelOn1 (-17.78, 0.00)", Printed);
+        Assert.Contains("Image 10: LevelOff1 (0.00, 0.00)", Printed);
+        Type("swipe 300 900", "swipe 300 900", "show");
+        Assert.Equal(new[] { "DotOff", "DotOn", "DotOn", "DotOff" },
+            Printed.Split(Environment.NewLine).Where(l => l.StartsWith("Image Dot")).Select(l => l.Split(' ')[2]));
     }
 
     [Fact]
