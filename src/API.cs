@@ -81,7 +81,7 @@ public class API : MonoBehaviour
         {
             print("Error downloading: " + www.error);
         }
-        else
+        else try
         {
             XmlDocument _doc = new XmlDocument();
             // A null resolver keeps DTDs and external entities named in the response from being
@@ -162,6 +162,11 @@ public class API : MonoBehaviour
             }
 
         }//End else
+        catch (Exception e)
+        {
+            // A document that cannot be read counts as a failed download.
+            print("Error reading: " + e.Message);
+        }
 
         // Runs after both success and failure, so notifications and analytics start either way.
         PubNotification();

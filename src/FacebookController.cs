@@ -14,9 +14,6 @@ public class FacebookController : MonoBehaviour {
 			if (!FB.IsInitialized) 
 			{
 				FB.Init (InitCallback,OnHideUnity);
-				// The app link is requested right after Init starts, without waiting for
-				// InitCallback.
-				FB.GetAppLink (DeepLinkCallback);
 			} 
 			else 
 			{
@@ -45,6 +42,8 @@ public class FacebookController : MonoBehaviour {
 		if (FB.IsInitialized) 
 		{
 			FB.ActivateApp();
+			// The app link is requested once the SDK has finished loading.
+			FB.GetAppLink (DeepLinkCallback);
 		} 
 		else 
 		{
@@ -82,6 +81,11 @@ public class FacebookController : MonoBehaviour {
 			foreach (string perm in aToken.Permissions) {
 				Debug.Log(perm);
 			}
+			// A share asked for before the login opens its dialog now that the login has finished.
+			if (linkToShare != null) {
+				FB.ShareLink (new System.Uri(linkToShare), string.Empty,string.Empty,null,ShareCallback);
+				linkToShare = null;
+			}
 
 		} else {
 			Debug.Log("User cancelled login");
@@ -89,16 +93,15 @@ public class FacebookController : MonoBehaviour {
 	}	
 	
 	static FacebookDelegate<IGraphResult> dp;
+	static string linkToShare;
 	
 	public static void ShareLink (string link)
 	{
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			// Login is started and the share dialog opened straight away, without waiting for
-			// AuthCallback.
+			// The share dialog opens from AuthCallback, once the login has finished.
+			linkToShare = link;
 			LoginFacebook();
-			FacebookDelegate<IShareResult> shareDlg = ShareCallback;
-			FB.ShareLink (new System.Uri(link), string.Empty,string.Empty,null,shareDlg);	
 		}
 	}	
 	
@@ -121,16 +124,17 @@ public class FacebookController : MonoBehaviour {
 	
 	private void InviteFriend()
 	{
-		// Adds one text object per entry in the result list, under the scene object named Grid.
+		// Adds one text object per friend, with the friend's first name, under the scene object
+		// named Grid.
 		FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)",
 		       HttpMethod.GET,
 		       delegate (IGraphResult result)
 		       {
-					foreach(object o in result.ResultList)
+					foreach(object o in (IEnumerable<object>)((IDictionary<string,object>)result.ResultDictionary["friends"])["data"])
 					{
-						GameObject go = (GameObject)GameObject.Instantiate(new GameObject());
+						GameObject go = new GameObject();
 						go.transform.parent = GameObject.Find("Grid").transform;
-						go.AddComponent<UnityEngine.UI.Text>().text = o.ToString();
+						go.AddComponent<UnityEngine.UI.Text>().text = ((IDictionary<string,object>)o)["first_name"].ToString();
 					}
 					return;
 		       });	

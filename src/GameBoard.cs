@@ -119,6 +119,8 @@ public class GameBoard : MonoBehaviour {
 		parent.gameObject.SetActive (true);
 		Complete.SetActive (true);
 		parent.transform.localScale = Vector2.zero;
+		// While the panel scales in, None makes the pause button do nothing.
+		_state = BoardStates.None;
 		parent.transform.DOScale (new Vector3 (1, 1), 0.3f).OnComplete (() => {
 			Camera.main.GetComponent<ShowFullAds>().ShowFull();
 			_state = BoardStates.Complete;

@@ -16,6 +16,7 @@ public class TextScore : MonoBehaviour {
     void OnEnable()
     {
         _color.a = 1f;
+        GetComponent<TextMesh>().color = _color;
         _check = false;
     }
 	// Update is called once per frame

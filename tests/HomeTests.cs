@@ -116,14 +116,18 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void FacebookStartsOnAndroidOnly()
+    public void FacebookStartsOnAndroidOnlyAndAsksForTheAppLinkOnceLoaded()
     {
         System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", "WindowsPlayer");
         Open("Home");
         System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
         Assert.DoesNotContain("FB.", Printed);
+        typeof(FB).GetProperty("IsInitialized").SetValue(null, false);
         Open("Home");
+        Type("wait 0.1");
         Assert.True(FB.IsInitialized);
         Assert.Contains("FB.ActivateApp", Printed);
+        Assert.Contains("FB.GetAppLink", Printed);
+        Assert.DoesNotContain("refused", Printed);
     }
 }

@@ -95,6 +95,9 @@ public class PlayTests : GameTest
         Assert.Equal("10", Text("ScoreView"));
         Assert.Contains("TextMesh Points: +5", Printed);
         Assert.Contains("Sound blast", Printed);
+        Type("wait 1.1");
+        Kill(Game._listMonster[0]);
+        Assert.Equal(1f, GameObject.Find("Points").GetComponent<TextMesh>().color.a);
     }
 
     [Fact]
@@ -168,10 +171,15 @@ public class PlayTests : GameTest
     {
         PlayerPrefs.SetInt("TotalCoin", 10);
         Play(0, 1);
-        foreach (MonsterScript m in Game._listMonster.ToList()) Kill(m);
-        Type("joy 0 -1 1", "key Space", "joy 0 1 1", "wait 3");
+        var monsters = Game._listMonster.ToList();
+        foreach (MonsterScript m in monsters.Skip(1)) Kill(m);
+        Type("joy 0 -1 1", "key Space", "joy 0 1 1", "wait 3", "joy 0 -1 0.6", "joy 1 0 1", "wait 0.5");
         Assert.Null(GameObject.Find("Complete"));
-        Type("joy 0 -1 0.6", "joy 1 0 1", "wait 1.5");
+        // The last monster dies while the player stands on the exit and the pause panel opens;
+        // a pause pressed while the result panel scales in is ignored.
+        Type("click Pause");
+        Kill(monsters[0]);
+        Type("wait 0.2", "click Resume", "wait 1", "click Pause", "wait 0.5");
         Assert.NotNull(GameObject.Find("Complete"));
         Assert.Equal("90", Text("Score"));
         Assert.Equal(new[] { "StarOn", "StarOn", "StarOff" }, new[] { "Star1", "Star2", "Star3" }.Select(s => GameObject.Find(s).GetComponent<Image>().sprite.name));

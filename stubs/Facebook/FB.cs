@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK's FB entry points: no sign-in or sharing, each call prints and answers its callback.
+// Stand-in for the Facebook SDK's FB entry points: no sign-in or sharing, each call prints and answers its callback;
+// Init finishes at the end of its frame.
 namespace Facebook.Unity
 {
     using System;
@@ -43,12 +44,19 @@ namespace Facebook.Unity
 
         internal static IMobileFacebook Mobile { get; } = new MobileFacebook();
 
-        // The overlay never hides the game here, so onHideUnity is not called.
+        // The SDK finishes loading at the end of the frame Init is called in. The overlay never
+        // hides the game here, so onHideUnity is not called.
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
             Debug.Log("FB.Init");
-            IsInitialized = true;
-            onInitComplete?.Invoke();
+            Action<float> loaded = null;
+            loaded = dt =>
+            {
+                Engine.Tick -= loaded;
+                IsInitialized = true;
+                onInitComplete?.Invoke();
+            };
+            Engine.Tick += loaded;
         }
 
         public static void ActivateApp()
@@ -59,6 +67,11 @@ namespace Facebook.Unity
         // No app was opened through a link on this machine, so Url is empty.
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
+            if (!IsInitialized)
+            {
+                Debug.Log("FB.GetAppLink refused: FB.Init has not finished");
+                return;
+            }
             Debug.Log("FB.GetAppLink");
             callback?.Invoke(new Result());
         }
