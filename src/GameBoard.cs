@@ -142,14 +142,14 @@ public class GameBoard : MonoBehaviour {
 	}
 	public void ButtonMenuClicked()
 	{
-		SoundController.Ins.PlaySoundEffect(0);
+		SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
 		// timeScale carries over between scenes, and the result panels leave it at 0.
 		Time.timeScale = 1;
 		Application.LoadLevel("Level");
 	}
 	public void ButtonRePlayClicked()
 	{
-		SoundController.Ins.PlaySoundEffect (0);
+		SoundController.Ins.PlaySoundEffect (SoundEffect.ButtonClick);
 		Time.timeScale = 1;
 		Application.LoadLevel(Application.loadedLevel);
 	}
@@ -163,14 +163,14 @@ public class GameBoard : MonoBehaviour {
 		}
 		else
 			Application.LoadLevel("Level");
-		SoundController.Ins.PlaySoundEffect (0);
+		SoundController.Ins.PlaySoundEffect (SoundEffect.ButtonClick);
 		Time.timeScale = 1;
 	}	
 
 	public void ButtonResumeClicked()
 	{
 		GameController.Instance.JoyTick.GetComponent<ETCDPad> ().visible = true;
-		SoundController.Ins.PlaySoundEffect (0);
+		SoundController.Ins.PlaySoundEffect (SoundEffect.ButtonClick);
 		Time.timeScale = 1;
 		_state = BoardStates.None;
 		Pause.transform.DOScale (Vector2.zero, 0.1f).SetEase (Ease.InCirc).SetEase (Ease.InCirc).OnComplete (() => {
@@ -183,7 +183,7 @@ public class GameBoard : MonoBehaviour {
 	public void ButtonPauseClicked()
 	{
 		
-		SoundController.Ins.PlaySoundEffect (0);
+		SoundController.Ins.PlaySoundEffect (SoundEffect.ButtonClick);
 		// This branch leaves the state at None, so the Pause branch below cannot also run on the
 		// same click.
 		if (_state == BoardStates.Playing) {

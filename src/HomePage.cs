@@ -34,24 +34,24 @@ public class HomePage : MonoBehaviour {
     }
     public void ButtonPlayClicked()
     {
-        SoundController.Ins.PlaySoundEffect(0);
+        SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
         Application.LoadLevel("Level");
     }
 
     public void ButtonMoreGameClicked()
     {
-        SoundController.Ins.PlaySoundEffect(0);
+        SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
 
     }
 
     public void ButtonShareClicked()
     {
-        SoundController.Ins.PlaySoundEffect(0);
+        SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
 
     }
     public void ButtonSoundClicked(Image img)
     {
-        SoundController.Ins.PlaySoundEffect(0);
+        SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
         // This toggles the same PlayerPrefs key Start reads, and pausing AudioListener silences
         // all audio at once.
         if (PlayerPrefs.GetInt("Sound")==0)
@@ -69,7 +69,7 @@ public class HomePage : MonoBehaviour {
 
     public void ButtonQuitClicked()
     {
-        SoundController.Ins.PlaySoundEffect(0);
+        SoundController.Ins.PlaySoundEffect(SoundEffect.ButtonClick);
         AndroidJavaClass _class = new AndroidJavaClass("com.unityengine.zhanghaz.Rise");
         _class.CallStatic("oQuit");
     }
