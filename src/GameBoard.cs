@@ -173,7 +173,7 @@ public class GameBoard : MonoBehaviour {
 		SoundController.Ins.PlaySoundEffect (SoundEffect.ButtonClick);
 		Time.timeScale = 1;
 		_state = BoardStates.None;
-		Pause.transform.DOScale (Vector2.zero, 0.1f).SetEase (Ease.InCirc).SetEase (Ease.InCirc).OnComplete (() => {
+		Pause.transform.DOScale (Vector2.zero, 0.1f).SetEase (Ease.InCirc).OnComplete (() => {
 			_state = BoardStates.Playing;
 			GameBoardObj.SetActive (false);
 			

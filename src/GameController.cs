@@ -76,9 +76,6 @@ public class GameController : MonoBehaviour {
 
     private  int index;
 
-    public GameController() {
-    }
-
     public float TimePlay {
         get {
             return _time;
@@ -376,7 +373,7 @@ public class GameController : MonoBehaviour {
                         rendererBlock.enabled = true;
                     break;
                     case 3:
-                        Blocks[i, j].GetComponent<SpriteRenderer>().enabled = false; ;
+                        Blocks[i, j].GetComponent<SpriteRenderer>().enabled = false;
                         rendererBlock.sprite = TilesImg[Map].TilesImg[3].Img;
                         rendererBlock.enabled = true;
                         _listBreak.Add(Blocks[i, j]);
@@ -560,7 +557,6 @@ public class GameController : MonoBehaviour {
             print("Monster" + coll.name);
             CongDiem(20, coll.transform.position);
             MonsterDieEffect.Spawn(coll.transform.position);
-            coll.GetComponent<MonsterScript>();
             _curNumMonster++;
             UpdateNumMonster();
         }

@@ -8,9 +8,6 @@ public class GiftScript : CellInfor{
     private int IdGift;
     public bool CanRemove;
 
-    public GiftScript () {
-	}
-	
     public void SetGift(BlockScript block)
     {
         block.Gift = this;

@@ -2,10 +2,6 @@ using UnityEngine;
 
 
 public class Monster1 : MonsterScript {
-    public Monster1() {
-        
-    }
-
     /// <summary>
     /// Walks only on free cells with no bomb.
     /// </summary>

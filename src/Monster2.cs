@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class Monster2 : MonsterScript {
-    public Monster2() {
-        
-    }
-
     /// <summary>
     /// Can also pass through breakable blocks, but never through a bomb.
     /// </summary>

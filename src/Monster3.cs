@@ -2,9 +2,6 @@ using UnityEngine;
 
 
 public class Monster3 : MonsterScript {
-    public Monster3() {
-        
-    }
     /// <summary>
     /// Same movement rule as Monster1: free cells with no bomb only.
     /// </summary>

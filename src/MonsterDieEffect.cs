@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class MonsterDieEffect : MonoBehaviour {
 
-    public MonsterDieEffect() {
-	}
-	
 	/// <summary>
 	/// Returns the effect object to the pool instead of destroying it.
 	/// </summary>

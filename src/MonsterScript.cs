@@ -13,9 +13,6 @@ public class MonsterScript : CellInfor {
     public bool IsComplete;
     private Vector3 pos;
 
-    public MonsterScript () {
-	}
-	
     public virtual void Start () {
         Direct = UnityEngine.Random.Range(0, 4);
     }

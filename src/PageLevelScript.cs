@@ -179,7 +179,7 @@ public class PageLevelScript : MonoBehaviour
 		int levelIndex = 0;
 		foreach (Transform levelPage in ScrollRec)
 		{
-            GameObject dot = ObjectPoolExtensions.Spawn(DotPrefab, DotContain);
+            GameObject dot = DotPrefab.Spawn(DotContain);
 			dot.transform.localScale = new Vector3(1, 1);
             DotsItem.Add(dot.GetComponent<DotItem>());
             foreach (Transform level in levelPage)

@@ -3,10 +3,6 @@ using UnityEngine;
 
 
 public class PlayerDie : MonoBehaviour {
-	public PlayerDie () {
-		
-	}
-	
     /// <summary>
     /// Has no callers in this class.
     /// </summary>

@@ -15,7 +15,7 @@ public class PlayerStyle : MonoBehaviour
 
     void Start()
     {
-        GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(ButtonStyleClick));
+        GetComponent<Button>().onClick.AddListener(ButtonStyleClick);
         if (PlayerPrefs.GetInt("PlayerStyle") == 0)
         {
             if (Style == 1)

@@ -16,8 +16,8 @@ public class PowerScript : MonoBehaviour
     public Sprite OffImg;
     private void Start()
     {
-        ButtonSub.onClick.AddListener(new UnityEngine.Events.UnityAction(ButtonSubClicked));
-        ButtonAdd.onClick.AddListener(new UnityEngine.Events.UnityAction(ButtonAddClicked));
+        ButtonSub.onClick.AddListener(ButtonSubClicked);
+        ButtonAdd.onClick.AddListener(ButtonAddClicked);
     }
 
     private void ButtonAddClicked()

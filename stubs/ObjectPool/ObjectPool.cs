@@ -30,7 +30,7 @@ public static class ObjectPoolExtensions
 
     public static GameObject Spawn(this GameObject prefab) { return Spawn(prefab, null, prefab.transform.position); }
     public static GameObject Spawn(this GameObject prefab, Vector3 position) { return Spawn(prefab, null, position); }
-    public static GameObject Spawn(GameObject prefab, Transform parent) { return Spawn(prefab, parent, parent.position); }
+    public static GameObject Spawn(this GameObject prefab, Transform parent) { return Spawn(prefab, parent, parent.position); }
 
     /// <summary>Hides a spawned object for later reuse; anything else is destroyed.</summary>
     public static void Recycle(this GameObject obj)
