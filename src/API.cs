@@ -111,15 +111,15 @@ public class API : MonoBehaviour
             popup_time = dataNode.SelectSingleNode("popup_time").InnerText;
 
             dataNode = nodeList[2];
-            XmlNode dataNoteAdmob = dataNode.SelectSingleNode("admob");
-            XmlNode dataNoteChartBoost = dataNode.SelectSingleNode("chartboost");
+            XmlNode dataNodeAdmob = dataNode.SelectSingleNode("admob");
+            XmlNode dataNodeChartBoost = dataNode.SelectSingleNode("chartboost");
             XmlNode dataUnityAds = dataNode.SelectSingleNode("unity_ads");
 
-            admob_banner=dataNoteAdmob.SelectSingleNode("banner").InnerText;
-            admob_popup = dataNoteAdmob.SelectSingleNode("popup").InnerText;
+            admob_banner=dataNodeAdmob.SelectSingleNode("banner").InnerText;
+            admob_popup = dataNodeAdmob.SelectSingleNode("popup").InnerText;
 
-            chartboost_app_id = dataNoteChartBoost.SelectSingleNode("app_id").InnerText;
-            chartboost_signature = dataNoteChartBoost.SelectSingleNode("signature").InnerText;
+            chartboost_app_id = dataNodeChartBoost.SelectSingleNode("app_id").InnerText;
+            chartboost_signature = dataNodeChartBoost.SelectSingleNode("signature").InnerText;
 
             unity_ads_app_id = dataUnityAds.SelectSingleNode("app_id").InnerText;
             unity_token = dataUnityAds.SelectSingleNode("token").InnerText;

@@ -8,9 +8,9 @@ public class BurnEffect : CellInfor
 		GetComponent<CircleCollider2D> ().enabled = true;
 		Invoke ("HideObject", LifeTime);
 		// The collider hits things only in the first 0.3s, while the object lives for LifeTime.
-		Invoke ("UnableCollder",0.3f);
+		Invoke ("DisableCollider",0.3f);
 	}
-	void UnableCollder()
+	void DisableCollider()
 	{
 		GetComponent<CircleCollider2D> ().enabled = false;
 	}

@@ -416,8 +416,8 @@ public class GameController : MonoBehaviour {
     public void SetBurnEffect(BomScript bom) {
         Blocks[bom.Row, bom.Coll].IsBom = false;
         if(_curNumBomb<_numBomb) _curNumBomb++;
-        GameObject btart = BurnCenter.Spawn(Blocks[bom.Row, bom.Coll].transform.position);
-        btart.GetComponent<BurnEffect>().SetCell(bom.Row, bom.Coll);
+        GameObject center = BurnCenter.Spawn(Blocks[bom.Row, bom.Coll].transform.position);
+        center.GetComponent<BurnEffect>().SetCell(bom.Row, bom.Coll);
 
         Blocks[bom.Row, bom.Coll].IsBurnEffect = true;
         for(int i = 1; i <= bom.BomSize; i++) {
@@ -489,14 +489,14 @@ public class GameController : MonoBehaviour {
             }
             if(!block.IsBurnEffect) {
                 if(isFinal) {
-                    GameObject objec =  BurnFinal.Spawn(block.transform.position);
-                    objec.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
-                    objec.transform.localEulerAngles = new Vector3(0, 0, direct);
+                    GameObject burn =  BurnFinal.Spawn(block.transform.position);
+                    burn.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
+                    burn.transform.localEulerAngles = new Vector3(0, 0, direct);
                 }
                 else {
-                    GameObject objec = BurnConnect.Spawn(block.transform.position);
-                    objec.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
-                    objec.transform.localEulerAngles = new Vector3(0, 0, direct);
+                    GameObject burn = BurnConnect.Spawn(block.transform.position);
+                    burn.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
+                    burn.transform.localEulerAngles = new Vector3(0, 0, direct);
                 }
                 block.IsBurnEffect = true;
                 return true;
@@ -517,8 +517,8 @@ public class GameController : MonoBehaviour {
                     else
                         block.Gift.ActiveCanRemove();
                 }
-                GameObject objec = BurnPrefab.Spawn(block.transform.position);
-                objec.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
+                GameObject burn = BurnPrefab.Spawn(block.transform.position);
+                burn.GetComponent<BurnEffect>().SetCell(block.Row, block.Coll);
                 // Turns the block into a free cell, so later blasts and monsters can pass through
                 // it.
                 block.SetState(FreeId);
@@ -625,8 +625,8 @@ public class GameController : MonoBehaviour {
         if(PlayerPrefs.GetInt("XuyenThau")>0) {
             PlayerPrefs.SetInt("XuyenThau", PlayerPrefs.GetInt("XuyenThau") - 1);
             UpdateNhinXuyen();
-            foreach(var monster in _listBlockGift) {
-                monster.ShowGift();
+            foreach(var block in _listBlockGift) {
+                block.ShowGift();
             }
         }
     }

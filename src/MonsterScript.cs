@@ -24,7 +24,7 @@ public class MonsterScript : CellInfor {
         // When the last step was blocked, a new direction is tried every frame until a move
         // succeeds.
         if(!IsComplete) {
-            RanDomDirect();
+            RandomDirect();
         }
         pos = transform.position;
         pos.z = pos.y;
@@ -75,7 +75,7 @@ public class MonsterScript : CellInfor {
         return false;
     }
 
-    void RanDomDirect() {
+    void RandomDirect() {
         Direct = UnityEngine.Random.Range(0, 4);
         CheckNext();
     }
